@@ -110,7 +110,7 @@ namespace mps.client.mfp.deployment.common.Implementation
         private X509Certificate2 ReadCertificateFromDisk(string path)
         {
             // Created before the read so an object is always returned, even when reading or
-            // importing fails and every error is swallowed.
+            // loading fails and every error is swallowed.
             var certificateFromDisk = new X509Certificate2();
 
             try
@@ -118,7 +118,7 @@ namespace mps.client.mfp.deployment.common.Implementation
                 var bytes = ReadFile(path);
                 // When the read failed, a null byte array reaches here and its exception is caught
                 // below.
-                certificateFromDisk.Import(bytes);
+                certificateFromDisk = new X509Certificate2(bytes);
             }
             catch (DirectoryNotFoundException ex)
             {
