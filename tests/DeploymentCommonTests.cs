@@ -107,7 +107,10 @@ namespace mps.client.mfp.deployment.common.Tests
             }
             finally
             {
-                Directory.Delete(folder, true);
+                if (Directory.Exists(folder))
+                {
+                    Directory.Delete(folder, true);
+                }
                 if (Directory.Exists(kept))
                 {
                     Directory.Move(kept, folder);
