@@ -23,10 +23,7 @@ namespace example
             var certificateProvider = container.Resolve<ICertificateProvider>();
             foreach (var certificate in certificateProvider.GetCertificatesFromDisk())
             {
-                // A file that could not be loaded comes back as an empty certificate.
-                Console.WriteLine(certificate.Handle == IntPtr.Zero
-                    ? "From disk: a file that is not a certificate"
-                    : "From disk: " + certificate.Subject + " " + certificate.Thumbprint);
+                Console.WriteLine("From disk: " + certificate.Subject + " " + certificate.Thumbprint);
             }
 
             if (args.Length > 0)

@@ -9,7 +9,6 @@ using mps.client.mfp.deployment.common.Interface;
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using System.Text.RegularExpressions;
 using Xunit;
@@ -97,13 +96,14 @@ namespace mps.client.mfp.deployment.common.Tests
                 File.Copy(PemPath, Path.Combine(folder, "a.pem"));
                 File.WriteAllBytes(Path.Combine(folder, "b.cer"), cert.RawData);
                 File.WriteAllText(Path.Combine(folder, "c.txt"), "not a certificate");
+                File.WriteAllBytes(Path.Combine(folder, "d.cer"), new byte[0]);
                 List<X509Certificate2> certificates = null;
                 var log = CaptureConsole(() => certificates = provider.GetCertificatesFromDisk());
 
-                Assert.Equal(3, certificates.Count);
-                Assert.Equal(2, certificates.Count(c => c.Handle != IntPtr.Zero && c.Subject == cert.Subject));
-                Assert.Single(certificates, c => c.Handle == IntPtr.Zero);
-                Assert.Contains("ERROR Exception caught in [CertificateProvider.ReadCertificateFromDisk]", log);
+                // The files that are not certificates are logged and skipped.
+                Assert.Equal(2, certificates.Count);
+                Assert.All(certificates, c => Assert.Equal(cert.Subject, c.Subject));
+                Assert.Contains("ERROR Exception caught in [CertificateProvider.GetCertificatesFromDisk] Could not load file", log);
             }
             finally
             {

@@ -109,32 +109,39 @@ namespace mps.client.mfp.deployment.common.Implementation
 
         private X509Certificate2 ReadCertificateFromDisk(string path)
         {
-            // Created before the read so an object is always returned, even when reading or
-            // loading fails and every error is swallowed.
+            // A failed read or load is logged and rethrown, so the caller skips the file.
             var certificateFromDisk = new X509Certificate2();
 
             try
             {
                 var bytes = ReadFile(path);
-                // When the read failed, a null byte array reaches here and its exception is caught
-                // below.
+                // When the read failed, a null byte array reaches here; the constructor would give an
+                // empty certificate for it or for an empty file, so both are refused and caught below.
+                if (bytes == null || bytes.Length == 0)
+                {
+                    throw new ArgumentException("No certificate data was read from " + path + ".");
+                }
                 certificateFromDisk = new X509Certificate2(bytes);
             }
             catch (DirectoryNotFoundException ex)
             {
                 _logger.Deployment.LogError(Vendor.common, ex, "Exception caught in [CertificateProvider.ReadCertificateFromDisk] The directory specified could not be found.");
+                throw;
             }
             catch (IOException ex)
             {
                 _logger.Deployment.LogError(Vendor.common, ex, "Exception caught in [CertificateProvider.ReadCertificateFromDisk] A file in the directory could not be accessed.");
+                throw;
             }
             catch (NullReferenceException ex)
             {
                 _logger.Deployment.LogError(Vendor.common, ex, "Exception caught in [CertificateProvider.ReadCertificateFromDisk] Installer does not have access to that type of file.");
+                throw;
             }
             catch (Exception ex)
             {
                 _logger.Deployment.LogError(Vendor.common, ex, "Exception caught in [CertificateProvider.ReadCertificateFromDisk] Installer does not have access to that type of file.");
+                throw;
             }
 
             return certificateFromDisk;
