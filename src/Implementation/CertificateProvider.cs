@@ -110,7 +110,7 @@ namespace mps.client.mfp.deployment.common.Implementation
         private X509Certificate2 ReadCertificateFromDisk(string path)
         {
             // A failed read or load is logged and rethrown, so the caller skips the file.
-            var certificateFromDisk = new X509Certificate2();
+            X509Certificate2 certificateFromDisk = null;
 
             try
             {
