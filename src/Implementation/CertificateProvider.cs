@@ -92,16 +92,16 @@ namespace mps.client.mfp.deployment.common.Implementation
             _logger.Deployment.Log(Vendor.lexmark, $"[CertificateProvider.GetCertificatesFromDisk] certificates folder has {files.Length} files.");
 
             var certificatesFromDisk = new List<X509Certificate2>();
-            foreach (var path1 in files)
+            foreach (var file in files)
             {
                 try
                 {
-                    var cert = ReadCertificateFromDisk(path1);
+                    var cert = ReadCertificateFromDisk(file);
                     certificatesFromDisk.Add(cert);
                 }
                 catch (Exception ex)
                 {
-                    _logger.Deployment.LogError(Vendor.lexmark, ex, "Exception caught in [CertificateProvider.GetCertificatesFromDisk] Could not load file " + path1 + " into an X509Certificate2 object.");
+                    _logger.Deployment.LogError(Vendor.lexmark, ex, "Exception caught in [CertificateProvider.GetCertificatesFromDisk] Could not load file " + file + " into an X509Certificate2 object.");
                 }
             }
             return certificatesFromDisk;
