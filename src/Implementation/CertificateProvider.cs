@@ -182,7 +182,7 @@ namespace mps.client.mfp.deployment.common.Implementation
                 var length = (int)fStream.Length;
                 contents = new Byte[length];
                 // A single Read call; the returned count is not compared with the length.
-                length = fStream.Read(contents, 0, length);
+                fStream.Read(contents, 0, length);
                 fStream.Close();
             }
             catch (Exception ex)
